@@ -19,7 +19,6 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public class AdFailedToLoadEventArgs : EventArgs {
-		public string Message;
 	}
 
 	/// <summary>
@@ -55,7 +54,7 @@ namespace GoogleMobileAds.Api {
 
 		void IAdListener.FireAdFailedToLoad(string message) {
 			if (AdFailedToLoad != null) {
-				AdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = message });
+				AdFailedToLoad(this, new AdFailedToLoadEventArgs());
 			}
 		}
 
