@@ -65,15 +65,16 @@ public class GameManager : MonoBehaviour {
 			.Builder().Build();
 		_bannerView.LoadAd(adRequest);
 		
-		// These handlers are attached after LoadAd has been called. Replay hides this banner
-		// before the scene reloads.
+		// These handlers are attached after LoadAd has been called. Replay hides and destroys this
+		// banner before the scene reloads.
 		_bannerView.AdLoaded += HandleAdLoaded;
 		_bannerView.AdFailedToLoad += HandleAdFailedToLoad;
 	}
 	
 	private void HandleAdLoaded(object sender, System.EventArgs e)
 	{
-		_bannerView.Hide();
+		if (!GamoverBG.activeSelf)
+			_bannerView.Hide();
 	}
 	
 	/// <summary>
@@ -163,6 +164,7 @@ public class GameManager : MonoBehaviour {
 		Time.timeScale = 1f;
 
 		_bannerView.Hide();
+		_bannerView.Destroy();
 
 		Application.LoadLevel ("Main");
 	}

@@ -46,7 +46,7 @@ public class PlayerMovement : MonoBehaviour {
 		angle -= (int)facing;
 
 		Quaternion final = Quaternion.AngleAxis(angle, Vector3.forward);
-		transform.rotation = Quaternion.Slerp(transform.rotation, final, Time.fixedDeltaTime * (theSpeed * 2));
+		transform.rotation = Quaternion.Slerp(transform.rotation, final, Time.deltaTime * (theSpeed * 2));
 	}
 
 	void Move(){
@@ -96,7 +96,7 @@ public class PlayerMovement : MonoBehaviour {
 	
 	/// <summary>
 	/// The speed doubled by ChangeTrack is halved again at the next waypoint reached. A second tap
-	/// before that point doubles it again but halves it only once.
+	/// before that point does not double it again.
 	/// </summary>
 	void CheckReackPointWhileJump() {
 		if(isReachPointWhileJump) 
@@ -109,8 +109,10 @@ public class PlayerMovement : MonoBehaviour {
 	{
 		SoundsManager.Instance.PlaySound (Sounds.tap);
 		isOuterTrackCurrent = !isOuterTrackCurrent;
+		if (!isReachPointWhileJump) {
+			speed *= 2;
+		}
 		isReachPointWhileJump = true;
-		speed *= 2;
 	}
 	
 	/// <summary>
@@ -149,8 +151,12 @@ public class PlayerMovement : MonoBehaviour {
 		slowMotionCountText.text = "SLOW: " + slowMotionCount;
 	}
 	
+	/// <summary>
+	/// The step is doubled or halved with the speed during a jump or a slow-down, so it stays fixed
+	/// once they end.
+	/// </summary>
 	public void LevelUp(){
 		SoundManager2.Instance.PlaySound(Sounds.levelUp);
-		speed += levelIncreaseSpeedFactor;
+		speed += levelIncreaseSpeedFactor * (isReachPointWhileJump ? 2 : 1) / (isSlowBegin ? 2 : 1);
 	}
 }

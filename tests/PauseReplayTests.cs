@@ -31,7 +31,9 @@ public class PauseReplayTests {
 		Find<GameManager>().enemy1.SetRandomPos(4);
 		Do("mute", "play", "wait 5", "pause");
 		int high = PlayerPrefs.GetInt("highScore");
-		Assert.Contains("banner hidden", Output("replay"));
+		int views = GoogleMobileAds.Common.BannerClient.views;
+		Assert.Contains("banner hidden\nbanner destroyed", Output("replay").Replace("\r", ""));
+		Assert.Equal(views, GoogleMobileAds.Common.BannerClient.views);
 		Assert.Equal(1, Time.timeScale);
 		Assert.StartsWith("SCORE: 0 | SLOW: 3 | Level 1 | final  |  | title on | pause off | game over off | new record off | music muted", Program.Status());
 		Assert.Equal(high, PlayerPrefs.GetInt("highScore"));

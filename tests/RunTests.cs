@@ -43,6 +43,7 @@ public class RunTests {
 		Do("wait 0.5");
 		Assert.Equal(3f, ship.speed);
 		Do("tap", "tap", "tap");
+		Assert.Equal(6f, ship.speed);
 		Assert.Equal(new[] { 0, 1, 2, 0 }.Select(i => sounds.taps[i]), sounds.audio.played.Where(c => sounds.taps.Contains(c)));
 	}
 

@@ -46,6 +46,10 @@ namespace GoogleMobileAds.Api {
 			client.HideBannerView();
 		}
 
+		public void Destroy() {
+			client.DestroyBannerView();
+		}
+
 		void IAdListener.FireAdLoaded() {
 			if (AdLoaded != null) {
 				AdLoaded(this, EventArgs.Empty);

@@ -11,6 +11,10 @@ namespace GoogleMobileAds.Common {
 		/// How many of the next loads fail; only a test sets it.
 		/// </summary>
 		public static int failingLoads;
+		/// <summary>
+		/// How many banner views the platform holds: made and not yet destroyed. They outlive a scene.
+		/// </summary>
+		public static int views;
 		public bool shown;
 		IAdListener listener;
 		bool loading;
@@ -18,6 +22,7 @@ namespace GoogleMobileAds.Common {
 		internal static BannerClient Create(IAdListener listener) {
 			BannerClient client = new GameObject("Banner").AddComponent<BannerClient>();
 			client.listener = listener;
+			views++;
 			return client;
 		}
 
@@ -58,6 +63,8 @@ namespace GoogleMobileAds.Common {
 
 		public void DestroyBannerView() {
 			shown = false;
+			views--;
+			Debug.Log("banner destroyed");
 		}
 	}
 }
