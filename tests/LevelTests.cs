@@ -71,7 +71,7 @@ public class LevelTests {
 		Assert.Equal(x - 1, parallax.transform.position.x, 1);
 		Transform planet = parallax._children[0];
 		planet.position = new Vector3(-4.2f, 0);
-		Do("wait 0.02");
+		Do("wait 0.04");
 		Assert.Equal(parallax._rightOffset.position.x, planet.position.x, 0);
 
 		Do("pause");

@@ -11,10 +11,15 @@ using Xunit;
 /// </summary>
 static class Scene {
 
+	/// <summary>
+	/// Green starts on waypoint 8 rather than at random: from 13 it meets a ship that changes to the
+	/// inner track at play.
+	/// </summary>
 	public static void Fresh() {
 		Time.timeScale = 1;
 		PlayerPrefs.DeleteAll();
 		Program.Start();
+		Host.Find<GameManager>().enemy2.SetRandomPos(8);
 	}
 
 	public static void Do(params string[] commands) {
