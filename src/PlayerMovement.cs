@@ -62,7 +62,7 @@ public class PlayerMovement : MonoBehaviour {
 				
 				if (myTransform.position == outerTrackPoints[currentPoint].position) 
 				{
-					CheckReackPointWhileJump();
+					CheckReachPointWhileJump();
 
 					// The index is shared by both tracks, so both arrays have to be the same
 					// length or a switch could go out of range.
@@ -81,10 +81,10 @@ public class PlayerMovement : MonoBehaviour {
 				
 				if (myTransform.position == innerTrackPoints[currentPoint].position) 
 				{
-					CheckReackPointWhileJump();
+					CheckReachPointWhileJump();
 
 					if (currentPoint == innerTrackPoints.Length - 1){
-						CheckReackPointWhileJump();
+						CheckReachPointWhileJump();
 						currentPoint = 0;
 					}else{
 						currentPoint++;
@@ -98,7 +98,7 @@ public class PlayerMovement : MonoBehaviour {
 	/// The speed doubled by ChangeTrack is halved again at the next waypoint reached. A second tap
 	/// before that point does not double it again.
 	/// </summary>
-	void CheckReackPointWhileJump() {
+	void CheckReachPointWhileJump() {
 		if(isReachPointWhileJump) 
 		{
 			isReachPointWhileJump = false;
