@@ -19,7 +19,7 @@ static class Scene {
 		Time.timeScale = 1;
 		PlayerPrefs.DeleteAll();
 		Program.Start();
-		Host.Find<GameManager>().enemy2.SetRandomPos(8);
+		Find<GameManager>().enemy2.SetRandomPos(8);
 	}
 
 	public static void Do(params string[] commands) {
